@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class summon : MonoBehaviour {
+	
+	void Start () {
+	}
+	
+	void Update () {
+
+	}
+}
