@@ -49,13 +49,13 @@ public class factory : MonoBehaviour {
 	public GameObject voice;
 	public GameObject titleobj; // titleオブジェクトを格納
 
-	public title titleee; // titleスクリプトの参照
+	public title gametitle; // titleスクリプトの参照
 	
 	void Start () {
 		if (titleobj == null) { // titleスクリプトがアタッチされているオブジェクトをセット
 			titleobj = GameObject.Find ("Title");
 			Debug.Log("title発見");
-			titleee = titleobj.GetComponent<title>();
+			gametitle = titleobj.GetComponent<title>();
 		}
 		money = setMoney;		
 		Maxhp = this.hp;
@@ -138,8 +138,8 @@ public class factory : MonoBehaviour {
 		}
 
 		if (hp <= 0) {
-			titleee = titleobj.GetComponent<title>();
-			titleee.resultCheck(1);
+			gametitle = titleobj.GetComponent<title>();
+			gametitle.resultCheck(1);
 			Destroy(gameObject);
 			Debug.Log("ばたんきゅ～");
 		}
@@ -187,8 +187,8 @@ public class factory : MonoBehaviour {
 		}
 	}
 
-	public void puramoney(int delatemoney){
-		money += delatemoney;
+	public void puramoney(int moneyprice){
+		money += moneyprice;
 	}
 
 	public void moneylateup(){
