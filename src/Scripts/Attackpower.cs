@@ -12,12 +12,11 @@ public class Attackpower : MonoBehaviour  {
 		if (commander ){
 		Debug.Log("指揮官入ってます！");
 
-			foreach(Object found in FindObjectsOfType(typeof(GameObject))){
-				GameObject gameBj = (GameObject)found;
-				if (gameBj.gameObject.tag == "Ally") {
+			foreach(GameObject found in FindObjectsOfType(typeof(GameObject))){
+				if (found.tag == "Ally") {
 					Debug.Log("こいつは仲間だぜ！");
 
-					Ally = gameBj.gameObject;
+					Ally = found;
 
 					Ally.GetComponent<Attackpower>().commanderpower(purapower);
 				}

@@ -13,6 +13,6 @@ public class moneytext : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		GetComponent<GUIText>().text = "おかね" + pfactory .money + "/" + pfactory.Maxmoney.ToString();
+		GetComponent<GUIText>().text = "おかね" + pfactory .money + "/" + pfactory.Maxmoney;
 	}
 }

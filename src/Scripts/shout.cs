@@ -16,6 +16,6 @@ public class shout : MonoBehaviour {
 	}
 
 	public void voicechange(int i){
-		GetComponent<GUIText> ().text = "    " + voice [i].ToString();
+		GetComponent<GUIText> ().text = "    " + voice [i];
 	}
 }
