@@ -95,7 +95,7 @@ public class factory : MonoBehaviour {
 
 		if (delta > span) {
 			delta = 0;
-			money += 1;
+			money += moneylate;
 		}
 
 		if (money >= Maxmoney) {
